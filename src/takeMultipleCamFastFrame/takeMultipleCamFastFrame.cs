@@ -107,6 +107,7 @@ namespace takesnapshot
                         pBmp[loop][cam] = new byte[imageSize[cam] * 3];
                     }
                 }
+                syncHandle = api.EnableSynchronousSnapshots(nbCamera, hcam, snap);
             }//end if nbCamera
             initBtn.BackColor = System.Drawing.Color.Red;
             initBtn.Enabled = false;
@@ -122,7 +123,7 @@ namespace takesnapshot
                 //Soft Trigger 
                 for (int loop = 0; loop < nbLoop; loop++)  
                 {
-                    SoftTrigger LiveST = new SoftTrigger(); 
+                    SoftTrigger LiveST = new SoftTrigger(syncHandle, pdata); 
 
                     LiveST.Ntrigger = loop + 1;
                 
@@ -266,6 +267,7 @@ namespace takesnapshot
                     pdata[0][cam] = new byte[imageSize[cam]];
                     pBmp[0][cam] = new byte[imageSize[cam] * 3];
                 }
+                syncHandle = api.EnableSynchronousSnapshots(nbCamera, hcam, snap);
             }//end if nbCamera
             //begin calculation of time to proceed with all requested loop 
             try

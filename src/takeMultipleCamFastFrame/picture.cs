@@ -1,0 +1,6 @@
+namespace takesnapshot
+{
+    public class picture : System.Windows.Forms.Form
+    {
+    }
+}
