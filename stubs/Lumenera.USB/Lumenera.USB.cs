@@ -109,10 +109,11 @@ namespace Lumenera.USB
         // shifted by each snapshot that camera takes, its brightness following Exposure x Gain.
         public static void TakeSynchronousSnapshots(int handle, byte[][] buffers)
         {
-            if (!syncs.ContainsKey(handle))
+            KeyValuePair<IntPtr[], dll.LucamSnapshot[]> sync;
+            if (!syncs.TryGetValue(handle, out sync))
                 throw new ArgumentException("synchronous snapshots are not enabled on this handle", "handle");
-            IntPtr[] cameras = syncs[handle].Key;
-            dll.LucamSnapshot[] settings = syncs[handle].Value;
+            IntPtr[] cameras = sync.Key;
+            dll.LucamSnapshot[] settings = sync.Value;
             float exposure = 0;
             for (int i = 0; i < cameras.Length; i++)
                 exposure = Math.Max(exposure, settings[i].Exposure);
