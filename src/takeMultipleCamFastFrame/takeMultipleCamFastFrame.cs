@@ -165,11 +165,11 @@ namespace takesnapshot
                     frame[counter].Height / frame[counter].SubSampleY, 
                     frame[counter].PixelFormat, ref conversion);
 
-                bt[loop][counter] = new Bitmap(frame[counter].Width, frame[counter].Height, PixelFormat.Format24bppRgb);
+                bt[loop][counter] = new Bitmap(frame[counter].Width / frame[counter].SubSampleX, frame[counter].Height / frame[counter].SubSampleY, PixelFormat.Format24bppRgb);
                 btData = new BitmapData();
-                Rectangle rect = new Rectangle(0, 0, frame[counter].Width, frame[counter].Height);
+                Rectangle rect = new Rectangle(0, 0, frame[counter].Width / frame[counter].SubSampleX, frame[counter].Height / frame[counter].SubSampleY);
                 btData = bt[loop][counter].LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb, btData);
-                Marshal.Copy(pBmp[loop][counter], 0, btData.Scan0, frame[counter].Height * frame[counter].Width * 3);
+                Marshal.Copy(pBmp[loop][counter], 0, btData.Scan0, imageSize[counter] * 3);
                 bt[loop][counter].UnlockBits(btData);
 
                 bt[loop][counter].RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -203,6 +203,14 @@ namespace takesnapshot
             TimeSpan [] iteration;
             TimeSpan TotalTime;
             TimeSpan oneLoopTime = (oneLoopBegining - oneLoopBegining);
+            // the Loop Test opens its own cameras and buffers: what Init and Take Frames set stays for Display Frames
+            int nbLoop, nbCamera, syncHandle = 0;
+            IntPtr[] hcam = null;
+            dll.LucamFrameFormat[] frame;
+            dll.LucamSnapshot[] snap;
+            byte[][][] pdata = null, pBmp;
+            Bitmap[][] bt;
+            int[] imageSize;
 
             nbLoop = System.Convert.ToInt32(RepeatTB.Text);
             if (nbLoop < 1)
@@ -308,6 +316,10 @@ namespace takesnapshot
             catch
             {
                 System.Windows.Forms.MessageBox.Show("Error: Could not disable Synchronous snapshot mode.");
+            }
+            for (int cam = 0; cam < nbCamera; cam++)
+            {
+                api.CameraClose(hcam[cam]);
             }
         }
     }

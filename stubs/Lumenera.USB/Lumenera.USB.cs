@@ -1,6 +1,7 @@
 // Stand-in for Lumenera's camera SDK (Lumenera.USB over the native lucamapi driver) and its USB cameras.
 // Only the members that takeMultipleCamFastFrame calls. The cameras are simulated: LUCAM_CAMERAS of them
-// (2 when unset), each 8-bit monochrome 320 x 240, computing every frame from its snapshot settings.
+// (2 when unset), each 8-bit monochrome 320 x 240 sub-sampled by LUCAM_SUBSAMPLE (1 when unset), computing
+// every frame from its snapshot settings.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -62,19 +63,18 @@ namespace Lumenera.USB
 
     public static class api
     {
-        // open cameras (a camera's handle is its number) and the snapshots each has taken
+        // open camera handles (each open gives a new one, its camera's number in the low byte) and the snapshots each has taken
         private static Dictionary<IntPtr, int> taken = new Dictionary<IntPtr, int>();
         private static Dictionary<int, KeyValuePair<IntPtr[], dll.LucamSnapshot[]>> syncs =
             new Dictionary<int, KeyValuePair<IntPtr[], dll.LucamSnapshot[]>>();
-        private static int lastHandle;
+        private static int lastHandle, opened;
 
         public static IntPtr CameraOpen(int index)
         {
             if (index < 1 || index > dll.LucamNumCameras())
                 throw new ArgumentOutOfRangeException("index", index, "no such camera");
-            IntPtr camera = new IntPtr(index);
-            if (!taken.ContainsKey(camera))
-                taken[camera] = 0;
+            IntPtr camera = new IntPtr(++opened * 256 + index);
+            taken[camera] = 0;
             return camera;
         }
 
@@ -91,7 +91,9 @@ namespace Lumenera.USB
             format.Width = 320;
             format.Height = 240;
             format.PixelFormat = dll.LucamPixelFormat.PF_8;
-            format.SubSampleX = format.SubSampleY = format.BinningX = format.BinningY = 1;
+            string subSample = Environment.GetEnvironmentVariable("LUCAM_SUBSAMPLE");
+            format.SubSampleX = format.SubSampleY = string.IsNullOrEmpty(subSample) ? 1 : int.Parse(subSample);
+            format.BinningX = format.BinningY = 1;
             format.Size = format.Width * format.Height;
             return format;
         }
@@ -121,15 +123,16 @@ namespace Lumenera.USB
             for (int i = 0; i < cameras.Length; i++)
             {
                 dll.LucamFrameFormat format = settings[i].Format;
-                if (buffers[i].Length < format.Width * format.Height)
+                int width = format.Width / format.SubSampleX, height = format.Height / format.SubSampleY;
+                if (buffers[i].Length < width * height)
                     throw new ArgumentException("buffer smaller than the frame", "buffers");
                 int n = ++taken[cameras[i]];
-                int slope = cameras[i].ToInt32();
-                for (int y = 0; y < format.Height; y++)
-                    for (int x = 0; x < format.Width; x++)
+                int slope = cameras[i].ToInt32() % 256;
+                for (int y = 0; y < height; y++)
+                    for (int x = 0; x < width; x++)
                     {
                         int level = ((x + y * slope) / 8 + n) % 8 + 1;
-                        buffers[i][y * format.Width + x] = (byte)Math.Min(255f, level * settings[i].Exposure * settings[i].Gain);
+                        buffers[i][y * width + x] = (byte)Math.Min(255f, level * settings[i].Exposure * settings[i].Gain);
                     }
             }
         }

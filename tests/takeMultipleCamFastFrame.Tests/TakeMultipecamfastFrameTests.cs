@@ -74,20 +74,26 @@ namespace takesnapshot
             }
         }
 
-        [Fact]
-        public void TakesAndDisplaysAFrameForEachCameraAndLoop()
+        // with sub-sampled frames, and with a Loop Test between Take Frames and Display Frames
+        [Theory]
+        [InlineData(1, "initBtn", "takeFrameBtn", "displayBtn")]
+        [InlineData(2, "initBtn", "takeFrameBtn", "displayBtn")]
+        [InlineData(1, "initBtn", "takeFrameBtn", "LoopTestBtn", "displayBtn")]
+        public void TakesAndDisplaysAFrameForEachCameraAndLoop(int subSample, params string[] buttons)
         {
             Environment.SetEnvironmentVariable("LUCAM_CAMERAS", "2");
+            Environment.SetEnvironmentVariable("LUCAM_SUBSAMPLE", subSample.ToString());
             using (var form = new TakeMultipecamfastFrame())
             {
                 form.Show();
                 Find<TextBox>(form, "RepeatTB").Text = "2";
-                Assert.Empty(Click(form, "initBtn", "takeFrameBtn", "displayBtn"));
+                Assert.DoesNotContain(Click(form, buttons), shown => shown.StartsWith("Sorry"));
 
                 List<picture> pictures = Application.OpenForms.OfType<picture>().ToList();
                 try
                 {
                     Assert.Equal(4, pictures.Count);
+                    Assert.All(pictures, p => Assert.Equal(new Size(320 / subSample, 240 / subSample), p.BackgroundImage.Size));
                     Assert.StartsWith("Camera #1", pictures[0].Text);
                     Assert.StartsWith("Camera #2", pictures[1].Text);
                     int[][] frames = pictures.Select(p => Pixels(p.BackgroundImage)).ToArray();
@@ -99,6 +105,7 @@ namespace takesnapshot
                 finally
                 {
                     pictures.ForEach(p => p.Close());
+                    Environment.SetEnvironmentVariable("LUCAM_SUBSAMPLE", null);
                 }
             }
         }
@@ -124,9 +131,13 @@ namespace takesnapshot
             {
                 form.Show();
                 Find<TextBox>(form, "RepeatTB").Text = "3";
+                // the stand-in's open camera handles: the Loop Test closes those it opens
+                var open = (System.Collections.IDictionary)typeof(Lumenera.USB.api).GetField("taken", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                int opened = open.Count;
                 string[] report = Assert.Single(Click(form, "LoopTestBtn")).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 Assert.Equal(4, report.Length);
                 Assert.Equal("3", report[0]);
+                Assert.Equal(opened, open.Count);
                 for (int i = 1; i <= 3; i++)
                 {
                     Assert.StartsWith(i + "- took ", report[i]);
