@@ -87,7 +87,8 @@ namespace takesnapshot
             {
                 form.Show();
                 Find<TextBox>(form, "RepeatTB").Text = "2";
-                Assert.DoesNotContain(Click(form, buttons), shown => shown.StartsWith("Sorry"));
+                // no message box: only the Loop Test's report of its 2 loops may show
+                Assert.All(Click(form, buttons), shown => Assert.StartsWith("2\n", shown));
 
                 List<picture> pictures = Application.OpenForms.OfType<picture>().ToList();
                 try
